@@ -1696,6 +1696,48 @@ namespace AutoFillWebForm
                 }
 
             }
+            private void dataGridInfo_CellClick(object sender, DataGridViewCellEventArgs e)
+            {
+                // The indexes follow the columns as in CellFormatting: 3 is url, 7 is imgDelete
+                // and 8 is fillit; cells 0 and 1 hold the row's portalid and messageid.
+                object objMissing = null;
+                if (e.ColumnIndex == 8 && !isProccessing)
+                {
+                    IntPortalID = Convert.ToInt32(dataGridInfo.Rows[e.RowIndex].Cells[0].Value);
+                    IntMsgID = Convert.ToInt32(dataGridInfo.Rows[e.RowIndex].Cells[1].Value);
+                    DataRow drowp = ds.Tables["portal"].Select("portalid=" + IntPortalID + " AND messageid=" + IntMsgID + "")[0];
+                    DataRow drowf = ds.Tables["form"].Select("portal_Id=" + drowp["portal_Id"] + "")[0];
+                    IntFormID = Convert.ToInt32(drowf["form_Id"]);
+                    objWebBrowser = new SHDocVw.InternetExplorer();
+                    objWebBrowser.DocumentComplete += new SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler(objWebBrowser_DocumentComplete);
+                    objWebBrowser.OnQuit += new SHDocVw.DWebBrowserEvents2_OnQuitEventHandler(objWebBrowser_OnQuit);
+                    objWebBrowser.Visible = true;
+                    objWebBrowser.Navigate(Convert.ToString(drowf["url"]), ref objMissing, ref objMissing, ref objMissing, ref objMissing);
+                }
+                else if (e.ColumnIndex == 7)
+                {
+                    DataRow dr = gridPortal.Select("portalid=" + Convert.ToInt32(dataGridInfo.Rows[e.RowIndex].Cells[0].Value) + " and messageid=" + Convert.ToInt32(dataGridInfo.Rows[e.RowIndex].Cells[1].Value) + "")[0];
+                    DataSet dsDeleted = (DataSet)clsApp.ReadDeletedXmlFile(false, true, true);
+                    DataRow dwr = dsDeleted.Tables["portal"].NewRow();
+                    dwr["messageid"] = dr["messageid"].ToString();
+                    dwr["dtArrive"] = dr["dtArrive"].ToString();
+                    dwr["isSubmitted"] = dr["isSubmitted"].ToString();
+                    dwr["portalid"] = dr["portalid"].ToString();
+                    dsDeleted.Tables["portal"].Rows.Add(dwr);
+                    dsDeleted.AcceptChanges();
+                    clsApp.WriteDeletedXmlFile(false, true, dsDeleted, null, true);
+                    ds = null;
+                    gridPortal = null;
+                    dv = null;
+                    BindGrid();
+                }
+                else if (e.ColumnIndex == 3)
+                {
+                    SHDocVw.InternetExplorer objPortalBrowser = new SHDocVw.InternetExplorer();
+                    objPortalBrowser.Visible = true;
+                    objPortalBrowser.Navigate(Convert.ToString(dataGridInfo.Rows[e.RowIndex].Cells[3].Value), ref objMissing, ref objMissing, ref objMissing, ref objMissing);
+                }
+            }
             private void picUpdateNow_Click(object sender, EventArgs e)
             {
                 // Hiding also drops the cached data, so the next Show rereads the files.

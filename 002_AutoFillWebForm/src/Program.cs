@@ -1,0 +1,14 @@
+using System;
+
+namespace AutoFillWebForm
+{
+    class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            clsMain objMain = new clsMain();
+            objMain.SubMain();
+        }
+    }
+}
