@@ -106,15 +106,16 @@ namespace AutoFillWebForm
             {
                 InitializeComponent();
                 FormBorderStyle = FormBorderStyle.None;
-                // Showing once while minimized and hiding again creates the window handle and
-                // raises Load (which binds the grid) without a visible flash. Show later relies on
-                // this.Handle for ShowWindow and on CreateGraphics. The state goes back to Normal
-                // so later SetBounds calls size a normal window.
-                WindowState = FormWindowState.Minimized;
+                // Set before the handle exists: changed afterwards, the window is rebuilt and
+                // put on screen, empty, before anything shows it.
+                ShowInTaskbar = false;
+                // Showing once and hiding again creates the window handle and raises Load (which
+                // binds the grid). Show later relies on the handle for CreateGraphics. It is not
+                // shown minimized: a window once minimized comes back minimized when shown again.
+                // The state stays Normal so later SetBounds calls size a normal window.
                 base.Show();
                 base.Hide();
                 WindowState = FormWindowState.Normal;
-                ShowInTaskbar = false;
                 TopMost = true;
                 MaximizeBox = false;
                 MinimizeBox = false;
@@ -421,7 +422,8 @@ namespace AutoFillWebForm
                 // clsTaskBarNotifier
                 // 
                 this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-                this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+                // The popup keeps its bitmap's size, so its controls are not scaled to the font.
+                this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
                 this.BackColor = System.Drawing.SystemColors.Info;
                 this.ClientSize = new System.Drawing.Size(471, 198);
                 this.ControlBox = false;
@@ -443,11 +445,12 @@ namespace AutoFillWebForm
                 this.PerformLayout();
             }
             /// <summary>
-            /// Native ShowWindow is used so the popup can be shown without activation; Form.Show
-            /// would activate it.
+            /// The popup is shown without activation; Form.Show would otherwise activate it.
             /// </summary>
-            [DllImport("User32", EntryPoint = "ShowWindow")]
-            private static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
+            protected override bool ShowWithoutActivation
+            {
+                get { return true; }
+            }
             #region Events
             /// <summary>
             /// Called when the close button is clicked.
@@ -912,9 +915,9 @@ namespace AutoFillWebForm
                             this.SetBounds(_rectWorkArea.Right-_bmpBackground.Width-17, _rectWorkArea.Bottom-1, _bmpBackground.Width, 0);
                             _tmrAnimation.Interval=_iShowEvents;
                             _tmrAnimation.Start();
-                            // 4 is SW_SHOWNOACTIVATE: the popup appears without taking focus from
-                            // the active window.
-                            ShowWindow(this.Handle,4);
+                            // Shown without activation: the popup appears without taking focus
+                            // from the active window.
+                            base.Show();
                             break;
                         case TaskbarStates.Appearing:
                             this.Refresh();
@@ -951,7 +954,7 @@ namespace AutoFillWebForm
                         this.SetBounds(_rectWorkArea.Right - _bmpBackground.Width - 17, _rectWorkArea.Bottom - 1, _bmpBackground.Width, 0);
                         _tmrAnimation.Interval = _iShowEvents;
                         _tmrAnimation.Start();
-                        ShowWindow(this.Handle, 4);
+                        base.Show();
                 }
 			}
             /// <summary>

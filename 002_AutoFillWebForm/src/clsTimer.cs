@@ -25,10 +25,13 @@ namespace AutoFillWebForm
 
 		public void StartTimer()
 		{
-			// Both timers are created stopped (-1, -1) and armed afterwards with Change, so no
+			// The timers are created stopped (-1, -1) and armed afterwards with Change, so no
 			// callback can run before its field has been assigned.
 			objTimer = new System.Threading.Timer(new System.Threading.TimerCallback(TimerFire), null, -1, -1);
 			objTimerShowPopup = new System.Threading.Timer(new System.Threading.TimerCallback(TimerShowPopup), null, -1, -1);
+			objTimerDownload = new System.Threading.Timer(new System.Threading.TimerCallback(TimeFireDownload), null, -1, -1);
+			// Downloads every IntervalServer * IntervalType seconds.
+			objTimerDownload.Change((long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000d), (long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000d));
 			// Polls for the show-popup request file every 3 seconds, starting immediately.
 			objTimerShowPopup.Change(0, 3000);
 
