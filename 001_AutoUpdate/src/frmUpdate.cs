@@ -70,6 +70,9 @@ namespace AutoUpdate
 
         private void frmUpdate_Load(object sender, EventArgs e)
         {
+            // The form only carries the check. Closed here, ShowDialog ends once Load is done;
+            // otherwise Application.Exit disposes the form while ShowDialog still shows it.
+            this.Close();
             DataSet ds = new DataSet();
             try
             {
@@ -108,6 +111,7 @@ namespace AutoUpdate
                         StreamReader sRead = new StreamReader(httpWResp.GetResponseStream());
 
                         string strServerVersion = sRead.ReadToEnd();
+                        httpWResp.Close();
                         if (strServerVersion != string.Empty)
                         {
                             //Version aus Txt Datei
@@ -143,6 +147,7 @@ namespace AutoUpdate
                                             myReq = (HttpWebRequest)WebRequest.Create(strTemp + "/" + serverFile);
                                             myReq.Credentials = CredentialCache.DefaultCredentials;
                                             httpWResp1 = (HttpWebResponse)myReq.GetResponse();
+                                            httpWResp1.Close();
                                             stream = webClient.OpenRead(strTemp + "/" + serverFile);
                                             localFile = new System.IO.FileStream(
                                                 pfadAndFilename, System.IO.FileMode.Create,
