@@ -10,7 +10,6 @@ namespace AutoFillWebForm
         public static void FlushMemory()
         {
             GC.Collect();
-            GC.WaitForPendingFinalizers();
         }
     }
 }
