@@ -204,8 +204,8 @@ public static class Ui
 
 /// <summary>
 /// Answers the message boxes and dialogs that the code opens, so that no run hangs: message boxes
-/// get Answer (their text is kept in Seen), the login dialog is cancelled and the Delete All
-/// warning is confirmed.
+/// get Answer (their text, read from Mono's message box, is kept in Seen), the login dialog is
+/// cancelled and the Delete All warning is confirmed.
 /// </summary>
 public static class Dialogs
 {
