@@ -170,11 +170,6 @@ public static class Ui
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy).GetValue(owner);
     }
 
-    public static T Field<T>(object owner, Type declaring, string name)
-    {
-        return (T)declaring.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-    }
-
     /// <summary>Raises a control's Click as a mouse click does, shown or not.</summary>
     public static void Click(object form, string control)
     {
@@ -237,7 +232,7 @@ public static class Dialogs
                 Form target = form;
                 if (form.GetType().Name == "MessageBoxForm")
                 {
-                    lock (Seen) Seen.Add(Ui.Field<string>(form, form.GetType(), "msgbox_text"));
+                    lock (Seen) Seen.Add(Ui.Field<string>(form, "msgbox_text"));
                     form.BeginInvoke(new MethodInvoker(() => target.DialogResult = Answer));
                 }
                 else if (form is frmLogin)

@@ -51,28 +51,25 @@ public class Service
             byte[] body;
             string type = "text/xml; charset=utf-8";
             string path = context.Request.Url.AbsolutePath;
-            lock (this)
+            if (context.Request.HttpMethod == "POST" && path == "/extlogin/ausgabe.php")
             {
-                if (context.Request.HttpMethod == "POST" && path == "/extlogin/ausgabe.php")
-                {
-                    string form = new StreamReader(context.Request.InputStream).ReadToEnd();
-                    var fields = HttpUtility.ParseQueryString(form);
-                    body = Encoding.UTF8.GetBytes(SignIn(fields["user"], fields["pass"], context.Request.Url.GetLeftPart(UriPartial.Authority)));
-                }
-                else if (path == "/extlogin/return.php")
-                {
-                    var query = context.Request.QueryString;
-                    status = Submit(query["mid"], query["uid"], query["pid"]) ? 200 : 404;
-                    body = Encoding.UTF8.GetBytes(status == 200 ? "OK" : "Not found");
-                    type = "text/plain";
-                }
-                else
-                {
-                    string file = Path.Combine(Path.Combine(dataFolder, "www"), path.TrimStart('/'));
-                    status = File.Exists(file) ? 200 : 404;
-                    body = status == 200 ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("Not found");
-                    type = file.EndsWith(".html") ? "text/html; charset=utf-8" : "application/octet-stream";
-                }
+                string form = new StreamReader(context.Request.InputStream).ReadToEnd();
+                var fields = HttpUtility.ParseQueryString(form);
+                body = Encoding.UTF8.GetBytes(SignIn(fields["user"], fields["pass"], context.Request.Url.GetLeftPart(UriPartial.Authority)));
+            }
+            else if (path == "/extlogin/return.php")
+            {
+                var query = context.Request.QueryString;
+                status = Submit(query["mid"], query["uid"], query["pid"]) ? 200 : 404;
+                body = Encoding.UTF8.GetBytes(status == 200 ? "OK" : "Not found");
+                type = "text/plain";
+            }
+            else
+            {
+                string file = Path.Combine(Path.Combine(dataFolder, "www"), path.TrimStart('/'));
+                status = File.Exists(file) ? 200 : 404;
+                body = status == 200 ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("Not found");
+                type = file.EndsWith(".html") ? "text/html; charset=utf-8" : "application/octet-stream";
             }
             context.Response.StatusCode = status;
             context.Response.ContentType = type;
