@@ -107,15 +107,16 @@ namespace AutoUpdate
                         // Get the application version from the server
                         WebRequest httpWR =
                             WebRequest.Create(new Uri(strTemp + "version.txt"));
-                        WebResponse httpWResp = httpWR.GetResponse();
-                        StreamReader sRead = new StreamReader(httpWResp.GetResponseStream());
-
-                        string strServerVersion = sRead.ReadToEnd();
-                        httpWResp.Close();
+                        string strServerVersion;
+                        using (WebResponse httpWResp = httpWR.GetResponse())
+                        using (StreamReader sRead = new StreamReader(httpWResp.GetResponseStream()))
+                        {
+                            strServerVersion = sRead.ReadToEnd();
+                        }
                         if (strServerVersion != string.Empty)
                         {
                             //Version aus Txt Datei
-                            string serverVersion = strServerVersion.Substring(0, strServerVersion.IndexOf("|") - 1).Trim();
+                            string serverVersion = strServerVersion.Substring(0, strServerVersion.IndexOf("|")).Trim();
 
                             //Installationsdateiname aus Txt Datei
                             string serverFile = strServerVersion.Substring(strServerVersion.IndexOf("|") + 1);
@@ -148,19 +149,19 @@ namespace AutoUpdate
                                             myReq.Credentials = CredentialCache.DefaultCredentials;
                                             httpWResp1 = (HttpWebResponse)myReq.GetResponse();
                                             httpWResp1.Close();
-                                            stream = webClient.OpenRead(strTemp + "/" + serverFile);
-                                            localFile = new System.IO.FileStream(
+                                            using (stream = webClient.OpenRead(strTemp + "/" + serverFile))
+                                            using (localFile = new System.IO.FileStream(
                                                 pfadAndFilename, System.IO.FileMode.Create,
-                                                System.IO.FileAccess.Write, System.IO.FileShare.None);
-                                            int bytesSize = 0;
-                                            byte[] downBuffer = new byte[2048];
-
-                                            while ((bytesSize = stream.Read(downBuffer, 0, downBuffer.Length)) > 0)
+                                                System.IO.FileAccess.Write, System.IO.FileShare.None))
                                             {
-                                                localFile.Write(downBuffer, 0, bytesSize);
+                                                int bytesSize = 0;
+                                                byte[] downBuffer = new byte[2048];
+
+                                                while ((bytesSize = stream.Read(downBuffer, 0, downBuffer.Length)) > 0)
+                                                {
+                                                    localFile.Write(downBuffer, 0, bytesSize);
+                                                }
                                             }
-                                            stream.Close();
-                                            localFile.Close();
 
 
                                             Process[] processes = Process.GetProcessesByName("WellaBexDesktop");
