@@ -73,7 +73,7 @@ public class Scratch : IDisposable
 
     /// <summary>
     /// Update now as the program runs it: the user's messages go to LocalFile.xml and the popup
-    /// that shows them stamps their arrival.
+    /// shows them.
     /// </summary>
     public void Download()
     {

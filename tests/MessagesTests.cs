@@ -26,10 +26,10 @@ public class MessagesTests
                 icon.TimerShowPopup(null);
                 Assert.False(File.Exists(s.Settings("ShowPopupFile.txt")));
                 Assert.Equal("1:101 2:201", Ids(s));
-                Assert.True(Ui.Pump(() => popup.Visible));
-                Assert.Equal(2, Ui.Field<DataGridView>(popup, "dataGridInfo").Rows.Count);
                 Assert.All(s.Messages(), r => Assert.False((bool)r["isSubmitted"]));
                 Assert.All(s.Messages(), r => Assert.IsType<DateTime>(r["dtArrive"]));
+                Assert.True(Ui.Pump(() => popup.Visible));
+                Assert.Equal(2, Ui.Field<DataGridView>(popup, "dataGridInfo").Rows.Count);
 
                 clsApp.WriteShowPopupFile();
                 icon.TimerShowPopup(null);

@@ -61,6 +61,7 @@ public class PopupGridTests
             Ui.Run(() =>
             {
                 clsTaskBarNotifier popup = Popup(s);
+                File.Delete(s.Settings("LocalDeletedFile.xml"));
                 Ui.ClickCell(popup, 7, 1);
                 DataGridView grid = Ui.Field<DataGridView>(popup, "dataGridInfo");
                 Assert.Equal(1, grid.Rows.Count);

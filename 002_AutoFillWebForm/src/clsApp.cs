@@ -70,9 +70,9 @@ namespace AutoFillWebForm
         private static bool boolHideDeletePopUp = false;
         /// <summary>
         /// Hand-rolled busy flag for the local file, set and cleared around each read and write in
-        /// this class.
+        /// this class. Volatile, so that the wait loops see another thread clear it.
         /// </summary>
-        private static bool boolLocalInUse = false;
+        private static volatile bool boolLocalInUse = false;
         private static bool boolPathChange = true;
 
         /// <summary>
@@ -542,21 +542,25 @@ namespace AutoFillWebForm
                 {
                     if (File.Exists(strFile))
                     {
-                        // Every touch of the local file first waits in this loop until LocalInUse
-                        // is false, then sets it, and clears it once the file operation is done.
-                        // The server file never uses the flag.
-                        if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                        tempXmlDoc.Load(strFile);
+                        // The read holds objLock, as the writes do, so that it never overlaps a
+                        // write on another thread. Every touch of the local file also first waits
+                        // in this loop until LocalInUse is false, then sets it, and clears it once
+                        // the file operation is done or has failed. The server file never uses the
+                        // flag.
+                        lock (objLock)
+                        {
+                            if (Local) { do { } while (LocalInUse); LocalInUse = true; }
+                            try { tempXmlDoc.Load(strFile); }
+                            finally { if (Local) LocalInUse = false; }
+                        }
                         // A clone is returned so the caller never holds the instance that was
                         // loaded from disk.
                         objRetVal = (XmlDocument)tempXmlDoc.Clone();
                         tempXmlDoc = null;
-                        if (Local) LocalInUse = false;
                     }
                     else
                     {
-                        // Only the branch that creates a missing file holds objLock. Reading a
-                        // file that already exists runs without it.
+                        // The branch that creates a missing file holds objLock throughout.
                         lock (objLock)
                         {
                             tempXmlDoc = new XmlDocument();
@@ -568,11 +572,11 @@ namespace AutoFillWebForm
                             // read above, so a writer on another thread does not overlap this
                             // save.
                             if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                            tempXmlDoc.Save(strFile);
+                            try { tempXmlDoc.Save(strFile); }
+                            finally { if (Local) LocalInUse = false; }
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            if (Local) LocalInUse = false;
                             tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
@@ -584,10 +588,10 @@ namespace AutoFillWebForm
                             tempDs.Dispose();
                             if (Local) { do { } while (LocalInUse); LocalInUse = true; }
                             tempXmlDoc = new XmlDocument();
-                            tempXmlDoc.Load(strFile);
+                            try { tempXmlDoc.Load(strFile); }
+                            finally { if (Local) LocalInUse = false; }
                             objRetVal = (XmlDocument)tempXmlDoc.Clone();
                             tempXmlDoc = null;
-                            if (Local) LocalInUse = false;
                         }
                     }
 
@@ -612,7 +616,7 @@ namespace AutoFillWebForm
 
                     if (File.Exists(strFile))
                     {
-                        tempDs.ReadXml(strFile);
+                        lock (objLock) tempDs.ReadXml(strFile);
                         // A copy is handed back and the schema-loaded set is disposed. The caller
                         // owns the copy.
                         objRetVal = tempDs.Copy(); tempDs.Dispose();
@@ -631,11 +635,11 @@ namespace AutoFillWebForm
                             tempXmlDoc.AppendChild(NewDataSetElement);
 
                             if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                            tempXmlDoc.Save(strFile);
+                            try { tempXmlDoc.Save(strFile); }
+                            finally { if (Local) LocalInUse = false; }
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            if (Local) LocalInUse = false;
                             tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
@@ -694,10 +698,10 @@ namespace AutoFillWebForm
                     if (File.Exists(strFile))
                     {
                         if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                        tempXmlDoc.Load(strFile);
+                        try { tempXmlDoc.Load(strFile); }
+                        finally { if (Local) LocalInUse = false; }
                         objRetVal = (XmlDocument)tempXmlDoc.Clone();
                         tempXmlDoc = null;
-                        if (Local) LocalInUse = false;
                     }
                     else
                     {
@@ -709,23 +713,23 @@ namespace AutoFillWebForm
                             tempXmlDoc.InsertBefore(xmlDeclaration, tempXmlDoc.DocumentElement);
                             tempXmlDoc.AppendChild(NewDataSetElement);
                             if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                            tempXmlDoc.Save(strFile);
+                            try { tempXmlDoc.Save(strFile); }
+                            finally { if (Local) LocalInUse = false; }
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            if (Local) LocalInUse = false;
                             tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
                             tempDs.ReadXml(strFile);
-                            WriteXmlFile(false, true, tempDs, null, Local);
+                            WriteDeletedXmlFile(false, true, tempDs, null, Local);
                             tempDs.Dispose();
                             if (Local) { do { } while (LocalInUse); LocalInUse = true; }
                             tempXmlDoc = new XmlDocument();
-                            tempXmlDoc.Load(strFile);
+                            try { tempXmlDoc.Load(strFile); }
+                            finally { if (Local) LocalInUse = false; }
                             objRetVal = (XmlDocument)tempXmlDoc.Clone();
                             tempXmlDoc = null;
-                            if (Local) LocalInUse = false;
                         }
                     }
 
@@ -764,16 +768,16 @@ namespace AutoFillWebForm
                             tempXmlDoc.InsertBefore(xmlDeclaration, tempXmlDoc.DocumentElement);
                             tempXmlDoc.AppendChild(NewDataSetElement);
                             if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                            tempXmlDoc.Save(strFile);
+                            try { tempXmlDoc.Save(strFile); }
+                            finally { if (Local) LocalInUse = false; }
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            if (Local) LocalInUse = false;
                             tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
                             tempDs.ReadXml(strFile);
-                            WriteXmlFile(false, true, tempDs, null, Local);
+                            WriteDeletedXmlFile(false, true, tempDs, null, Local);
                             objRetVal = tempDs.Copy();
                             tempDs.Dispose();
                         }
@@ -846,10 +850,10 @@ namespace AutoFillWebForm
                             ds.Tables["portal"].Columns.Add("isSubmitted", typeof(Boolean));
                         }
 
-                        // Only portal rows whose isSubmitted is not false are visited. A row
-                        // without dtArrive gets the current time and is set to not submitted,
-                        // which is how newly arrived messages are marked.
-                        dr = ds.Tables["portal"].Select("isSubmitted <> 'false'");
+                        // Only portal rows that are not submitted (isSubmitted empty or false) are
+                        // visited. A row without dtArrive gets the current time and is set to not
+                        // submitted, which is how newly arrived messages are marked.
+                        dr = ds.Tables["portal"].Select("isSubmitted IS NULL OR isSubmitted <> 'true'");
                         foreach (DataRow tempDr in dr)
                         {
                             if (tempDr["dtArrive"] == DBNull.Value)
@@ -868,9 +872,9 @@ namespace AutoFillWebForm
                     if (Local) { do { } while (LocalInUse); LocalInUse = true; }
                     // The caller's DataSet is disposed after the write. The caller hands it over
                     // and must not rely on it afterwards.
-                    ds.WriteXml(strFile);
+                    try { ds.WriteXml(strFile); }
+                    finally { if (Local) LocalInUse = false; }
                     ds.Dispose();
-                    if (Local) LocalInUse = false;
 
                 }
             }
@@ -884,18 +888,18 @@ namespace AutoFillWebForm
                     // DataSet layout, not the raw document.
                     ds = new DataSet();
                     if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                    xmlDoc.Save(strFile);
+                    try { xmlDoc.Save(strFile); }
+                    finally { if (Local) LocalInUse = false; }
                     // Only the local reference is cleared. The caller's document is unaffected.
                     xmlDoc = null;
-                    if (Local) LocalInUse = false;
                     if (Local) ds = ReadLocalSchema(); else ds = ReadServerSchema();
                     ds.ReadXml(strFile);
                     // The flag is released after the save and taken again for the rewrite, because
                     // ReadLocalSchema and ReadXml run in between.
                     if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                    ds.WriteXml(strFile);
+                    try { ds.WriteXml(strFile); }
+                    finally { if (Local) LocalInUse = false; }
                     ds.Dispose();
-                    if (Local) LocalInUse = false;
                 }
             }
 
@@ -960,7 +964,7 @@ namespace AutoFillWebForm
                             ds.Tables["portal"].Columns.Add("isDeleted", typeof(Boolean));
                         }
 
-                        dr = ds.Tables["portal"].Select("isSubmitted <> 'false'");
+                        dr = ds.Tables["portal"].Select("isSubmitted IS NULL OR isSubmitted <> 'true'");
                         foreach (DataRow tempDr in dr)
                         {
                             if (tempDr["dtArrive"] == DBNull.Value)
@@ -978,11 +982,11 @@ namespace AutoFillWebForm
                 lock (objLock)
                 {
                     if (Local) { do { } while (LocalInUse); LocalInUse = true; }
-                    ds.WriteXml(strFile);
+                    try { ds.WriteXml(strFile); }
+                    finally { if (Local) LocalInUse = false; }
                     // As in WriteXmlFile, the passed DataSet is disposed here and belongs to this
                     // method from the call on.
                     ds.Dispose();
-                    if (Local) LocalInUse = false;
 
                 }
             }  

@@ -321,6 +321,8 @@ namespace AutoFillWebForm
 			catch
 			{
 				clsApp.WriteXmlFile(true, false, null, objXmlDocument, true);
+				// Rewritten as a DataSet, so that the new rows get their arrival time.
+				clsApp.WriteXmlFile(false, true, (DataSet)clsApp.ReadXmlFile(false, true, true), null, true);
 				objXmlDocumentNew = null;
 				objXmlDocument = null;
 
@@ -330,10 +332,12 @@ namespace AutoFillWebForm
 			XmlNodeList objXmlNodeList = objXmlDocument.SelectNodes("NewDataSet/items/portal");
 			XmlNodeList objXmlNewNodeList = objXmlDocumentNew.SelectNodes("NewDataSet/items/portal");
 
-			// When the merged file is empty, the download becomes the merged file as it stands.
+			// When the merged file is empty, the download becomes the merged file as it stands,
+			// and its rows get their arrival time as they are rewritten as a DataSet.
 			if (objXmlNewNodeList.Count == 0)
 			{
 				clsApp.WriteXmlFile(true, false, null, objXmlDocument, true);
+				clsApp.WriteXmlFile(false, true, (DataSet)clsApp.ReadXmlFile(false, true, true), null, true);
 				objXmlNewNodeList = null;
 				objXmlNodeList = null;
 
