@@ -74,7 +74,7 @@ public class TrayTests
     [Fact]
     public void RefusedSignInsShowTheirMessageAndLeaveTheUserSignedOut()
     {
-        using (new Scratch("UpdateInterval=-1", "Reminder=-1", "Password=wrong"))
+        using (Scratch s = new Scratch("UpdateInterval=-1", "Reminder=-1", "Password=wrong"))
             Ui.Run(() =>
             {
                 Ui.Close(new clsMain().objNotifyIcon);
@@ -94,6 +94,15 @@ public class TrayTests
                 clsApp.ServerAddress = "http://127.0.0.1:1/extlogin/ausgabe.php";
                 Ui.Click(login, "btnSignin");
                 Assert.True(Dialogs.Saw(clsApp.findValue("frmLogin_ErrorLogin")));
+                Assert.False(clsApp.IsSignIn);
+
+                // A reply that is no XML, such as an error page, refuses the sign-in.
+                clsApp.ServerAddress = s.Site + "/portals/nord.html";
+                Dialogs.Seen.Clear();
+                Ui.Click(login, "btnSignin");
+                Assert.True(Dialogs.Saw(clsApp.findValue("frmLogin_ErrorLogin")));
+                s.SetPreferences("Password=secret", "ServerAddress=" + clsApp.ServerAddress);
+                Ui.Close(new clsMain().objNotifyIcon);
                 Assert.False(clsApp.IsSignIn);
             });
     }

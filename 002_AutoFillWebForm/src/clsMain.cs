@@ -129,15 +129,16 @@ namespace AutoFillWebForm
             }
             DST.Dispose();
             frmLogin objfrmLogin = new frmLogin();
+            XmlDocument xmlDocument = new XmlDocument();
+            // No resolver, so the server reply cannot pull in external entities or DTDs.
+            xmlDocument.XmlResolver = null;
+            // A reply that is no XML, such as an error page, counts as no reply.
+            try { if (strResult != string.Empty) xmlDocument.InnerXml = strResult; }
+            catch (XmlException ex) { clsApp.LogError(ex); strResult = string.Empty; }
             // An empty result means no sign-in was attempted, so the login dialog is shown
             // instead.
             if (strResult != string.Empty)
             {
-               
-                XmlDocument xmlDocument = new XmlDocument();
-                // No resolver, so the server reply cannot pull in external entities or DTDs.
-                xmlDocument.XmlResolver = null;
-                xmlDocument.InnerXml = strResult;
                 XmlNode errornumber = xmlDocument.SelectSingleNode("items/errornumber");
                 XmlNode errormessage = xmlDocument.SelectSingleNode("items/errormessage");
                 // A reply without both error nodes counts as a successful sign-in.

@@ -14,7 +14,8 @@ namespace AutoFillWebForm
 
         /// <summary>
         /// The reply is read as clsMain reads it: error number 1 shows the service's message and
-        /// keeps the dialog open, any other reply signs in, and no reply at all is an error.
+        /// keeps the dialog open, any other reply signs in, and no reply at all, or one that is no
+        /// XML, is an error.
         /// </summary>
         private void btnSignin_Click(object sender, EventArgs e)
         {
@@ -43,7 +44,13 @@ namespace AutoFillWebForm
 
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.XmlResolver = null;
-            xmlDocument.InnerXml = strResult;
+            try { xmlDocument.InnerXml = strResult; }
+            catch (XmlException ex)
+            {
+                clsApp.LogError(ex);
+                clsApp.ShowErrorMessage(clsApp.findValue("frmLogin_ErrorLogin"));
+                return;
+            }
             XmlNode errornumber = xmlDocument.SelectSingleNode("items/errornumber");
             XmlNode errormessage = xmlDocument.SelectSingleNode("items/errormessage");
             if (errornumber != null && errormessage != null && errornumber.InnerText == "1")
