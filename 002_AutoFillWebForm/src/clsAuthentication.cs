@@ -21,8 +21,6 @@ namespace AutoFillWebForm
                 {
                     string ParamData = "user=" + Uri.EscapeDataString(strUserName ?? "") + "&pass=" + Uri.EscapeDataString(strPassword ?? "");
 
-                    StreamWriter streamWriter = null;
-
                     HttpWebRequest WebReq = (HttpWebRequest)WebRequest.Create(clsApp.ServerAddress);
                     // The body is sent without waiting for a 100-Continue reply. This ServicePoint
                     // is shared, so the setting also applies to other requests to the same server.
@@ -35,20 +33,17 @@ namespace AutoFillWebForm
                     WebReq.Method = "POST";
                     WebReq.Credentials = CredentialCache.DefaultCredentials;
 
-                    streamWriter = new StreamWriter(WebReq.GetRequestStream());
-                    streamWriter.Write(ParamData);
                     // The body must be written and closed before GetResponse is called.
-                    streamWriter.Close();
-                    streamWriter.Dispose();
+                    using (StreamWriter streamWriter = new StreamWriter(WebReq.GetRequestStream()))
+                    {
+                        streamWriter.Write(ParamData);
+                    }
 
-                    WebResponse WebResp = WebReq.GetResponse();
-                    StreamReader streamReader = new StreamReader(WebResp.GetResponseStream());
-                    string responseText = streamReader.ReadToEnd();
-
-                    WebResp.Close();
-                    streamReader.Dispose();
-
-                    return responseText;
+                    using (WebResponse WebResp = WebReq.GetResponse())
+                    using (StreamReader streamReader = new StreamReader(WebResp.GetResponseStream()))
+                    {
+                        return streamReader.ReadToEnd();
+                    }
                 }
             }
             catch (WebException WeEx)

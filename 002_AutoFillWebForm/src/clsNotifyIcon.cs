@@ -57,7 +57,8 @@ namespace AutoFillWebForm
 		public void EnableContextMenu()
 		{
 			objNotifyIcon.Text = clsApp.ApplicationName;
-			objNotifyIcon.Icon = new Icon(strNofifyIconImageRegular);
+			// The icon it replaces is disposed once the new one is set.
+			using (objNotifyIcon.Icon) objNotifyIcon.Icon = new Icon(strNofifyIconImageRegular);
 			objNotifyIcon.ContextMenu.MenuItems[0].Visible = false;
 			objNotifyIcon.ContextMenu.MenuItems[1].Visible = true;
 			objNotifyIcon.ContextMenu.MenuItems[2].Visible = true;
@@ -66,7 +67,7 @@ namespace AutoFillWebForm
 		public void DisableContextMenu()
 		{
 			objNotifyIcon.Text = clsApp.ApplicationName;
-			objNotifyIcon.Icon = new Icon(strNofifyIconImageGray);
+			using (objNotifyIcon.Icon) objNotifyIcon.Icon = new Icon(strNofifyIconImageGray);
 			objNotifyIcon.ContextMenu.MenuItems[0].Visible = true;
 			objNotifyIcon.ContextMenu.MenuItems[1].Visible = false;
 			objNotifyIcon.ContextMenu.MenuItems[2].Visible = false;
@@ -115,6 +116,7 @@ namespace AutoFillWebForm
 				case "Sign in":
 					frmLogin objLogin = new frmLogin();
 					objLogin.ShowDialog();
+					objLogin.Dispose();
 					if (clsApp.IsSignIn)
 					{
 						EnableContextMenu();

@@ -101,6 +101,10 @@ namespace AutoFillWebForm
             private System.Data.DataTable gridPortal = null;
             private System.Data.DataSet dsDeletedPortal = null;
             private SHDocVw.InternetExplorer objWebBrowser = null;
+            // The grid's images, loaded once for all rows and repaints.
+            private static readonly Image imgCheckImage = Image.FromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.CheckImg));
+            private static readonly Image imgUncheckImage = Image.FromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.UnCheckImg));
+            private static readonly Image imgDeleteImage = Image.FromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.DeleteImg));
             #endregion
             public clsTaskBarNotifier()
             {
@@ -1070,12 +1074,13 @@ namespace AutoFillWebForm
 					drawformat.Trimming=StringTrimming.EllipsisCharacter;
 					if (_bMouseOverTitle)
 					{
-						grfx.DrawString(_sTitle, _fntTitleHover, new SolidBrush(_colTitleHover), _rectTitle, drawformat);
+						using (SolidBrush brush = new SolidBrush(_colTitleHover)) grfx.DrawString(_sTitle, _fntTitleHover, brush, _rectTitle, drawformat);
 					}
 					else
 					{
-						grfx.DrawString(_sTitle, _fntTitleNormal, new SolidBrush(_colTitleNormal), _rectTitle, drawformat);
+						using (SolidBrush brush = new SolidBrush(_colTitleNormal)) grfx.DrawString(_sTitle, _fntTitleNormal, brush, _rectTitle, drawformat);
 					}
+					drawformat.Dispose();
 				}
 				if (_sText!=null && _sText.Length>0)
 				{
@@ -1086,7 +1091,7 @@ namespace AutoFillWebForm
 					drawformat.Trimming=StringTrimming.EllipsisWord;
 					if (_bMouseOverText)
 					{
-						grfx.DrawString(_sText, _fntTextHover, new SolidBrush(_colTextHover), _rectText, drawformat);
+						using (SolidBrush brush = new SolidBrush(_colTextHover)) grfx.DrawString(_sText, _fntTextHover, brush, _rectText, drawformat);
 						if (_bDrawFocusRect)
 						{
 							DrawFocusRectangle(grfx);
@@ -1094,8 +1099,9 @@ namespace AutoFillWebForm
 					}
 					else
 					{
-						grfx.DrawString(_sText, _fntTextNormal, new SolidBrush(_colTextNormal), _rectText, drawformat);
+						using (SolidBrush brush = new SolidBrush(_colTextNormal)) grfx.DrawString(_sText, _fntTextNormal, brush, _rectText, drawformat);
 					}
+					drawformat.Dispose();
 				}
 			}
 			/// <summary>
@@ -1404,6 +1410,8 @@ namespace AutoFillWebForm
                 DrawCloseButton(grfxWindow);
                 DrawText(grfxWindow);
                 grfx.DrawImage(bmp, 0, 0);
+                grfxWindow.Dispose();
+                bmp.Dispose();
             }
 
             /// <summary>
@@ -1687,15 +1695,15 @@ namespace AutoFillWebForm
                 {
                     DataGridViewCheckBoxCell ch1 = (DataGridViewCheckBoxCell)dataGridInfo.Rows[e.RowIndex].Cells[5];
                     if (ch1.Value.ToString().ToLower() == "true")
-                        e.Value = Image.FromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.CheckImg));
+                        e.Value = imgCheckImage;
                     else
-                        e.Value = Image.FromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.UnCheckImg));
+                        e.Value = imgUncheckImage;
                 }
                 if (e.ColumnIndex == 7)
                 {
                     DataGridViewImageCell ch1=(DataGridViewImageCell)dataGridInfo.Rows[e.RowIndex].Cells[7];
                         ch1.ToolTipText = clsApp.findValue("tpDelete");
-                        e.Value = Image.FromFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.DeleteImg));
+                        e.Value = imgDeleteImage;
                 }
 
             }

@@ -323,7 +323,7 @@ namespace AutoFillWebForm
             }
             if (frm != null)
             {
-                frm.Text = findValue(frm.Name);
+                if (findValue(frm.Name) != string.Empty) frm.Text = findValue(frm.Name);
                 frm = null;
             }
         }
