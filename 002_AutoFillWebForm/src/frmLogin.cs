@@ -36,21 +36,16 @@ namespace AutoFillWebForm
             lblProgress.Refresh();
             string strResult = clsAuthentication.SignIn(txtUserName.Text, txtPassword.Text);
             lblProgress.Visible = false;
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.XmlResolver = null;
+            try { if (strResult != string.Empty) xmlDocument.InnerXml = strResult; }
+            catch (XmlException ex) { clsApp.LogError(ex); strResult = string.Empty; }
             if (strResult == string.Empty)
             {
                 clsApp.ShowErrorMessage(clsApp.findValue("frmLogin_ErrorLogin"));
                 return;
             }
 
-            XmlDocument xmlDocument = new XmlDocument();
-            xmlDocument.XmlResolver = null;
-            try { xmlDocument.InnerXml = strResult; }
-            catch (XmlException ex)
-            {
-                clsApp.LogError(ex);
-                clsApp.ShowErrorMessage(clsApp.findValue("frmLogin_ErrorLogin"));
-                return;
-            }
             XmlNode errornumber = xmlDocument.SelectSingleNode("items/errornumber");
             XmlNode errormessage = xmlDocument.SelectSingleNode("items/errormessage");
             if (errornumber != null && errormessage != null && errornumber.InnerText == "1")

@@ -323,7 +323,8 @@ namespace AutoFillWebForm
             }
             if (frm != null)
             {
-                if (findValue(frm.Name) != string.Empty) frm.Text = findValue(frm.Name);
+                strLanValue = findValue(frm.Name);
+                if (strLanValue != string.Empty) frm.Text = strLanValue;
                 frm = null;
             }
         }
