@@ -34,6 +34,11 @@ public class MessagesTests
                 clsApp.WriteShowPopupFile();
                 icon.TimerShowPopup(null);
                 Assert.Equal("1:101 2:201", Ids(s));
+
+                // A local file that cannot be read leaves it free for the next read or write.
+                File.WriteAllText(s.Settings("LocalFile.xml"), "<NewDataSet>");
+                Assert.Null(clsApp.ReadXmlFile(true, false, true));
+                Assert.False(clsApp.LocalInUse);
                 Ui.Close(icon);
             });
     }

@@ -87,6 +87,14 @@ public class PopupGridTests
                 Assert.True(clsApp.HideDeletePopUp);
                 Assert.True(Convert.ToBoolean(s.Preference("HideDeletePopup")));
                 popup.Dispose();
+
+                // A data file without tables leaves nothing to delete.
+                File.WriteAllText(s.Settings("LocalSchema.xml"), "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"NewDataSet\" /></xs:schema>");
+                File.WriteAllText(s.Settings("LocalFile.xml"), "<NewDataSet />");
+                popup = new clsTaskBarNotifier();
+                popup.Show("", "", 500, 2073600000, 500, true);
+                Ui.Click(popup, "picDeleteAll");
+                popup.Dispose();
             });
     }
 

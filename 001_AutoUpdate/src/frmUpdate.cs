@@ -116,7 +116,7 @@ namespace AutoUpdate
                         if (strServerVersion != string.Empty)
                         {
                             //Version aus Txt Datei
-                            string serverVersion = strServerVersion.Substring(0, strServerVersion.IndexOf("|")).Trim();
+                            string serverVersion = strServerVersion.Split('|')[0].Trim();
 
                             //Installationsdateiname aus Txt Datei
                             string serverFile = strServerVersion.Substring(strServerVersion.IndexOf("|") + 1);

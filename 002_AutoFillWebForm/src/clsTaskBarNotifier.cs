@@ -1757,6 +1757,8 @@ namespace AutoFillWebForm
             }
             private void picDeleteAll_Click(object sender, EventArgs e)
             {
+                // A data file without tables leaves BindGrid with no table, so nothing to delete.
+                if (gridPortal == null) return;
                 // The confirmation dialog is skipped when clsApp.HideDeletePopUp is set; both
                 // branches then do the same work.
                 if (!clsApp.HideDeletePopUp)
