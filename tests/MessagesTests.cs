@@ -74,7 +74,7 @@ public class MessagesTests
                 string data = Path.Combine(s.Data, "service.xml");
                 File.WriteAllText(data, File.ReadAllText(data).Replace("<message id=\"201\"",
                     "<message id=\"101\" user=\"7\"><form url=\"/forms/sued.html\"><field name=\"titel\">Zweite</field></form></message><message id=\"201\""));
-                new clsTimer().TimeFireDownload(null);
+                new clsTimer().TimerFireDownload(null);
                 Assert.Equal("1:101 2:101 2:201", Ids(s));
             });
     }
@@ -94,7 +94,7 @@ public class MessagesTests
                 rows[1]["dtSubmit"] = DateTime.Now.AddDays(-1);
                 clsApp.WriteXmlFile(false, true, ds, null, true);
                 File.WriteAllText(Path.Combine(s.Data, "submitted.txt"), "7 101 1\n7 201 2\n");
-                new clsTimer().TimeFireDownload(null);
+                new clsTimer().TimerFireDownload(null);
                 Assert.Equal("2:201", Ids(s));
             });
     }
@@ -108,9 +108,9 @@ public class MessagesTests
                 clsTimer timer = new clsTimer();
                 clsApp.IsSignIn = true;
                 clsApp.SetPreferences("ben", "secret");
-                timer.TimeFireDownload(null);
+                timer.TimerFireDownload(null);
                 clsApp.SetPreferences("anna", "wrong");
-                timer.TimeFireDownload(null);
+                timer.TimerFireDownload(null);
                 Assert.True(Dialogs.Saw("Wrong user name or password."));
                 Assert.False(File.Exists(s.Settings("FileFromServer.xml")));
                 Assert.Empty(s.Messages());

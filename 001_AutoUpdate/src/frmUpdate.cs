@@ -56,7 +56,7 @@ namespace AutoUpdate
         DataSet dsLan = null;
         #endregion
 
-        #region constructur
+        #region constructor
 
         public frmUpdate()
         {
@@ -94,7 +94,7 @@ namespace AutoUpdate
                         filename = Convert.ToString(ds.Tables[0].Rows[0]["Language"]);
 
                         //Updateadresse
-                        string strTemp = Convert.ToString(ds.Tables[0].Rows[0]["UpdateAddress"]);
+                        string strUpdateAddress = Convert.ToString(ds.Tables[0].Rows[0]["UpdateAddress"]);
 
                         //last update
                         DateTime dtLastUpdate = Convert.ToDateTime(ds.Tables[0].Rows[0]["LastUpdate"]);
@@ -106,7 +106,7 @@ namespace AutoUpdate
                         //now the server     
                         // Get the application version from the server
                         WebRequest httpWR =
-                            WebRequest.Create(new Uri(strTemp + "version.txt"));
+                            WebRequest.Create(new Uri(strUpdateAddress + "version.txt"));
                         string strServerVersion;
                         using (WebResponse httpWResp = httpWR.GetResponse())
                         using (StreamReader sRead = new StreamReader(httpWResp.GetResponseStream()))
@@ -144,12 +144,12 @@ namespace AutoUpdate
                                             System.IO.FileStream localFile = null;
                                             HttpWebResponse httpWResp1 = null;
                                             HttpWebRequest myReq = null;
-                                            webClient.DownloadFile(strTemp + "/" + serverFile, pfadAndFilename);
-                                            myReq = (HttpWebRequest)WebRequest.Create(strTemp + "/" + serverFile);
+                                            webClient.DownloadFile(strUpdateAddress + "/" + serverFile, pfadAndFilename);
+                                            myReq = (HttpWebRequest)WebRequest.Create(strUpdateAddress + "/" + serverFile);
                                             myReq.Credentials = CredentialCache.DefaultCredentials;
                                             httpWResp1 = (HttpWebResponse)myReq.GetResponse();
                                             httpWResp1.Close();
-                                            using (stream = webClient.OpenRead(strTemp + "/" + serverFile))
+                                            using (stream = webClient.OpenRead(strUpdateAddress + "/" + serverFile))
                                             using (localFile = new System.IO.FileStream(
                                                 pfadAndFilename, System.IO.FileMode.Create,
                                                 System.IO.FileAccess.Write, System.IO.FileShare.None))
@@ -166,9 +166,9 @@ namespace AutoUpdate
 
                                             Process[] processes = Process.GetProcessesByName("WellaBexDesktop");
 
-                                            foreach (Process g in processes)
+                                            foreach (Process process in processes)
                                             {
-                                                g.Kill();
+                                                process.Kill();
                                             }
                                             ds.Tables[0].Rows[0]["LastUpdate"] = DateTime.Now.Date;
 

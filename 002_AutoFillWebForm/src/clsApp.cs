@@ -32,8 +32,8 @@ namespace AutoFillWebForm
 
         public const string _strPreference = "Preferences.xml";
 
-        public const string _strNofifyIconImageRegular = "pr.ico";
-        public const string _strNofifyIconImageGray = "prgray.ico";
+        public const string _strNotifyIconImageRegular = "pr.ico";
+        public const string _strNotifyIconImageGray = "prgray.ico";
         public const string _strBackgroundBitmap = "prpopup.bmp";
         public const string _strCloseBitmap = "prclose.bmp";
         public const string _strCheckImg = "check.gif";
@@ -65,7 +65,7 @@ namespace AutoFillWebForm
         /// Holds the start of today when the class is first touched. SetPreferences overwrites it
         /// with the stored value.
         /// </summary>
-        private static DateTime _strLastUpdate = DateTime.Now.Date;
+        private static DateTime _dtLastUpdate = DateTime.Now.Date;
         private static bool boolHidePopUp = false;
         private static bool boolHideDeletePopUp = false;
         /// <summary>
@@ -130,15 +130,15 @@ namespace AutoFillWebForm
 
         public static string NotifyIconImageRegular
         {
-            get { return _strNofifyIconImageRegular; }
+            get { return _strNotifyIconImageRegular; }
         }
 
         public static string NotifyIconImageGray
         {
-            get { return _strNofifyIconImageGray; }
+            get { return _strNotifyIconImageGray; }
         }
 
-        public static string PopUpBackGroudBitmap
+        public static string PopUpBackgroundBitmap
         {
             get { return _strBackgroundBitmap; }
         }
@@ -257,8 +257,8 @@ namespace AutoFillWebForm
 
         public static DateTime LastUpdate
         {
-            get { return _strLastUpdate; }
-            set { _strLastUpdate = value; }
+            get { return _dtLastUpdate; }
+            set { _dtLastUpdate = value; }
         }
 
         public static bool HidePopUp

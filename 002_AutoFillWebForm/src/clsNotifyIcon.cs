@@ -12,8 +12,8 @@ namespace AutoFillWebForm
 	public class clsNotifyIcon : clsTimer
 	{
 		private NotifyIcon objNotifyIcon = null;
-		string strNofifyIconImageRegular = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.NotifyIconImageRegular);
-		string strNofifyIconImageGray = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.NotifyIconImageGray);
+		string strNotifyIconImageRegular = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.NotifyIconImageRegular);
+		string strNotifyIconImageGray = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.NotifyIconImageGray);
 		/// <summary>
 		/// Menu actions depend on these positions and texts: Enable and DisableContextMenu use
 		/// indexes 0 to 2, and the click handler switches on these strings.
@@ -24,7 +24,7 @@ namespace AutoFillWebForm
 		{
 			objNotifyIcon = new NotifyIcon();
 			// The gray icon stands for signed out; EnableContextMenu swaps in the regular icon.
-			objNotifyIcon.Icon = new Icon(strNofifyIconImageGray);
+			objNotifyIcon.Icon = new Icon(strNotifyIconImageGray);
 			objNotifyIcon.ContextMenu = GetContextMenu();
 			objNotifyIcon.ContextMenu.Popup += new EventHandler(ContextMenu_Popup);
 			objNotifyIcon.Click += new EventHandler(objNotifyIcon_Click);
@@ -58,7 +58,7 @@ namespace AutoFillWebForm
 		{
 			objNotifyIcon.Text = clsApp.ApplicationName;
 			// The icon it replaces is disposed once the new one is set.
-			using (objNotifyIcon.Icon) objNotifyIcon.Icon = new Icon(strNofifyIconImageRegular);
+			using (objNotifyIcon.Icon) objNotifyIcon.Icon = new Icon(strNotifyIconImageRegular);
 			objNotifyIcon.ContextMenu.MenuItems[0].Visible = false;
 			objNotifyIcon.ContextMenu.MenuItems[1].Visible = true;
 			objNotifyIcon.ContextMenu.MenuItems[2].Visible = true;
@@ -67,7 +67,7 @@ namespace AutoFillWebForm
 		public void DisableContextMenu()
 		{
 			objNotifyIcon.Text = clsApp.ApplicationName;
-			using (objNotifyIcon.Icon) objNotifyIcon.Icon = new Icon(strNofifyIconImageGray);
+			using (objNotifyIcon.Icon) objNotifyIcon.Icon = new Icon(strNotifyIconImageGray);
 			objNotifyIcon.ContextMenu.MenuItems[0].Visible = true;
 			objNotifyIcon.ContextMenu.MenuItems[1].Visible = false;
 			objNotifyIcon.ContextMenu.MenuItems[2].Visible = false;

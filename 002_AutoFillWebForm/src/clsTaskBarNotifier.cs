@@ -56,7 +56,7 @@ namespace AutoFillWebForm
             protected int intportalid = -1;
             protected int intmessageid = -1;
             protected int intform_Id = -1;
-            protected bool isProccessing = false;
+            protected bool isProcessing = false;
             protected Point _ptCloseButtonLocation;//Location Of The Close Button
             protected Size _sizCloseButtonSize;//Size Of The Close Button
             protected Bitmap _bmpBackground = null;//Popup background image
@@ -130,7 +130,7 @@ namespace AutoFillWebForm
                 _tmrAnimation.Enabled = true;
                 _tmrAnimation.Tick += new EventHandler(OnTimer);
                 // Pixels of (255,0,255) become see-through in the popup's shape.
-                SetBackgroundBitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.PopUpBackGroudBitmap), Color.FromArgb(255, 0, 255));
+                SetBackgroundBitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.PopUpBackgroundBitmap), Color.FromArgb(255, 0, 255));
                 // The close button sits at (450,5) relative to the popup and uses the same
                 // transparency color.
                 SetCloseBitmap(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clsApp.PopUpCloseBitmap), Color.FromArgb(255, 0, 255), new Point(450, 5));
@@ -1449,23 +1449,23 @@ namespace AutoFillWebForm
                         return;
                     }
                     //To Check if the xml has these cols
-                    bool imgpores_flag = false;
+                    bool isDataChanged = false;
                     // Older files may lack these columns; they are added here so the code below
                     // can rely on them.
                     if (!ds.Tables["portal"].Columns.Contains("dtArrive"))
                     {
                         ds.Tables["portal"].Columns.Add("dtArrive", typeof(System.DateTime));
-                        imgpores_flag = true;
+                        isDataChanged = true;
                     }
                     if (!ds.Tables["portal"].Columns.Contains("dtSubmit"))
                     {
                         ds.Tables["portal"].Columns.Add("dtSubmit", typeof(System.DateTime));
-                        imgpores_flag = true;
+                        isDataChanged = true;
                     }
                     if (!ds.Tables["portal"].Columns.Contains("isSubmitted"))
                     {
                         ds.Tables["portal"].Columns.Add("isSubmitted", typeof(bool));
-                        imgpores_flag = true;
+                        isDataChanged = true;
                     }
                     foreach (System.Data.DataRow chkrow in ds.Tables["portal"].Rows)
                     {
@@ -1476,10 +1476,10 @@ namespace AutoFillWebForm
                             chkrow["dtArrive"] = DateTime.Now;
                             chkrow["dtSubmit"] = DBNull.Value;
                             chkrow["isSubmitted"] = false;
-                            imgpores_flag = true;
+                            isDataChanged = true;
                         }
                     }
-                    if (imgpores_flag)
+                    if (isDataChanged)
                     {
                         // The file is written only when something was added or stamped, then
                         // reread so ds holds what was written.
@@ -1519,13 +1519,13 @@ namespace AutoFillWebForm
                         {
                             foreach (DataRow dr in gridPortal.Rows)
                             {
-                                DataRow[] drrr = ds.Tables["form"].Select("portal_Id = " + dr["portal_Id"] + "");
-                                if (drrr.Length > 0)
+                                DataRow[] drForms = ds.Tables["form"].Select("portal_Id = " + dr["portal_Id"] + "");
+                                if (drForms.Length > 0)
                                 {
-                                    DataRow[] drwow = ds.Tables["field"].Select("form_ID = " + drrr[0]["form_Id"] + " and name = 'titel'");
-                                    if (drwow.Length > 0)
+                                    DataRow[] drTitles = ds.Tables["field"].Select("form_ID = " + drForms[0]["form_Id"] + " and name = 'titel'");
+                                    if (drTitles.Length > 0)
                                     {
-                                        dr["name"] = drwow[0]["field_text"];
+                                        dr["name"] = drTitles[0]["field_text"];
                                         gridPortal.AcceptChanges();
                                     }
                                 }
@@ -1569,7 +1569,7 @@ namespace AutoFillWebForm
             private void objWebBrowser_OnQuit()
             {
 
-                isProccessing = false;
+                isProcessing = false;
             }
             private void objWebBrowser_DocumentComplete(object pDisp, ref object URL)//The DocumentComplete Event is fired when the document being navigated to becomes visible and enters the navigation stack.
             {
@@ -1582,7 +1582,7 @@ namespace AutoFillWebForm
             /// </summary>
             private void FillPageData()
             {
-                isProccessing = true;
+                isProcessing = true;
                 if (objWebBrowser != null)
                 {
                     System.Data.DataTable tblItems = new DataTable();
@@ -1667,7 +1667,7 @@ namespace AutoFillWebForm
                         // Rebinding refreshes the submitted-arrow column whether or not the report
                         // succeeded.
                         BindGrid();
-                        isProccessing = false;
+                        isProcessing = false;
                         tblField.Dispose();
                         tblForm.Dispose();
                         tblPortal.Dispose();
@@ -1678,7 +1678,7 @@ namespace AutoFillWebForm
             }
             #endregion
 
-            #region Contorls Code
+            #region Controls Code
             private void chkHidePopUp_CheckedChanged(object sender, EventArgs e)
             {
                 clsApp.HidePopUp = chkHidePopUp.Checked;
@@ -1712,7 +1712,7 @@ namespace AutoFillWebForm
                 // The indexes follow the columns as in CellFormatting: 3 is url, 7 is imgDelete
                 // and 8 is fillit; cells 0 and 1 hold the row's portalid and messageid.
                 object objMissing = null;
-                if (e.ColumnIndex == 8 && !isProccessing)
+                if (e.ColumnIndex == 8 && !isProcessing)
                 {
                     IntPortalID = Convert.ToInt32(dataGridInfo.Rows[e.RowIndex].Cells[0].Value);
                     IntMsgID = Convert.ToInt32(dataGridInfo.Rows[e.RowIndex].Cells[1].Value);

@@ -29,7 +29,7 @@ namespace AutoFillWebForm
 			// callback can run before its field has been assigned.
 			objTimer = new System.Threading.Timer(new System.Threading.TimerCallback(TimerFire), null, -1, -1);
 			objTimerShowPopup = new System.Threading.Timer(new System.Threading.TimerCallback(TimerShowPopup), null, -1, -1);
-			objTimerDownload = new System.Threading.Timer(new System.Threading.TimerCallback(TimeFireDownload), null, -1, -1);
+			objTimerDownload = new System.Threading.Timer(new System.Threading.TimerCallback(TimerFireDownload), null, -1, -1);
 			// Downloads every IntervalServer * IntervalType seconds.
 			objTimerDownload.Change((long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000d), (long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000d));
 			// Polls for the show-popup request file every 3 seconds, starting immediately.
@@ -70,7 +70,7 @@ namespace AutoFillWebForm
 		/// Reminder tick. It only redraws the popup when the popup is not already on screen or is
 		/// on its way out, so a visible popup is not restarted.
 		/// </summary>
-		public void TimerFire(object udtObject)
+		public void TimerFire(object state)
 		{ 
 			try
 			{
@@ -101,7 +101,7 @@ namespace AutoFillWebForm
 			}
 		}
 
-		public void TimerShowPopup(object udtObject)
+		public void TimerShowPopup(object state)
 		{
 			try
 			{
@@ -184,7 +184,7 @@ namespace AutoFillWebForm
 		/// Same purge as TimerShowPopup. The popup is shown only when something changed and popups
 		/// are not hidden.
 		/// </summary>
-		public void TimeFireDownload(object udtObject)
+		public void TimerFireDownload(object state)
 		{
 			try
 			{
@@ -311,37 +311,37 @@ namespace AutoFillWebForm
 			}
 
 			objXmlDocument = (XmlDocument)clsApp.ReadXmlFile(true, false, false);
-			XmlDocument objXmlDocumentNew = new XmlDocument();
+			XmlDocument objXmlDocumentLocal = new XmlDocument();
 			try
 			{
 				// If the merged file cannot be read, it is replaced by the freshly downloaded copy
 				// and the method reports a change.
-				objXmlDocumentNew = (XmlDocument)clsApp.ReadXmlFile(true, false, true);
+				objXmlDocumentLocal = (XmlDocument)clsApp.ReadXmlFile(true, false, true);
 			}
 			catch
 			{
 				clsApp.WriteXmlFile(true, false, null, objXmlDocument, true);
 				// Rewritten as a DataSet, so that the new rows get their arrival time.
 				clsApp.WriteXmlFile(false, true, (DataSet)clsApp.ReadXmlFile(false, true, true), null, true);
-				objXmlDocumentNew = null;
+				objXmlDocumentLocal = null;
 				objXmlDocument = null;
 
 				return true;
 			}
 
 			XmlNodeList objXmlNodeList = objXmlDocument.SelectNodes("NewDataSet/items/portal");
-			XmlNodeList objXmlNewNodeList = objXmlDocumentNew.SelectNodes("NewDataSet/items/portal");
+			XmlNodeList objXmlLocalNodeList = objXmlDocumentLocal.SelectNodes("NewDataSet/items/portal");
 
 			// When the merged file is empty, the download becomes the merged file as it stands,
 			// and its rows get their arrival time as they are rewritten as a DataSet.
-			if (objXmlNewNodeList.Count == 0)
+			if (objXmlLocalNodeList.Count == 0)
 			{
 				clsApp.WriteXmlFile(true, false, null, objXmlDocument, true);
 				clsApp.WriteXmlFile(false, true, (DataSet)clsApp.ReadXmlFile(false, true, true), null, true);
-				objXmlNewNodeList = null;
+				objXmlLocalNodeList = null;
 				objXmlNodeList = null;
 
-				objXmlDocumentNew = null;
+				objXmlDocumentLocal = null;
 				objXmlDocument = null;
 
 				return true;
@@ -352,38 +352,38 @@ namespace AutoFillWebForm
 
 				foreach (XmlNode objXMLNode in objXmlNodeList)
 				{
-					XmlNode objXMLMOld = objXMLNode.SelectSingleNode("messageid");
-					bool isSame = true;
-					foreach (XmlNode objXMLNewNode in objXmlNewNodeList)
+					XmlNode objXMLMessage = objXMLNode.SelectSingleNode("messageid");
+					bool isNew = true;
+					foreach (XmlNode objXMLLocalNode in objXmlLocalNodeList)
 					{
-						XmlNode objXMLM = objXMLNewNode.SelectSingleNode("messageid");
+						XmlNode objXMLLocalMessage = objXMLLocalNode.SelectSingleNode("messageid");
 						// Entries are matched on portalid together with messageid, so the same
 						// message id under two portals counts as two entries.
-						if (objXMLNode.Attributes["portalid"].Value.ToString() == objXMLNewNode.Attributes["portalid"].Value.ToString() && objXMLMOld.InnerText.ToString() == objXMLM.InnerText.ToString())
+						if (objXMLNode.Attributes["portalid"].Value.ToString() == objXMLLocalNode.Attributes["portalid"].Value.ToString() && objXMLMessage.InnerText.ToString() == objXMLLocalMessage.InnerText.ToString())
 						{
-							isSame = false;
+							isNew = false;
 							break;
 						}
 					}
 
-					if (isSame)
+					if (isNew)
 					{
 						clsApp.LocalInUse = true;
 						// The node is created through the target document because a node owned by
 						// another XmlDocument cannot be appended to it.
-						XmlNode objXMLAddNode = objXmlDocumentNew.CreateElement("portal");
+						XmlNode objXMLAddNode = objXmlDocumentLocal.CreateElement("portal");
 						objXMLAddNode.InnerXml = objXMLNode.InnerXml;
-						XmlAttribute objXMLAttributeNew = objXmlDocumentNew.CreateAttribute("name");
+						XmlAttribute objXMLAttributeNew = objXmlDocumentLocal.CreateAttribute("name");
 						objXMLAttributeNew.Value = objXMLNode.Attributes["name"].Value;
 						objXMLAddNode.Attributes.Append(objXMLAttributeNew);
-						objXMLAttributeNew = objXmlDocumentNew.CreateAttribute("url");
+						objXMLAttributeNew = objXmlDocumentLocal.CreateAttribute("url");
 						objXMLAttributeNew.Value = objXMLNode.Attributes["url"].Value;
 						objXMLAddNode.Attributes.Append(objXMLAttributeNew);
-						objXMLAttributeNew = objXmlDocumentNew.CreateAttribute("portalid");
+						objXMLAttributeNew = objXmlDocumentLocal.CreateAttribute("portalid");
 						objXMLAttributeNew.Value = objXMLNode.Attributes["portalid"].Value;
 						objXMLAddNode.Attributes.Append(objXMLAttributeNew);
 
-						objXmlDocumentNew.SelectSingleNode("NewDataSet/items").AppendChild(objXMLAddNode);
+						objXmlDocumentLocal.SelectSingleNode("NewDataSet/items").AppendChild(objXMLAddNode);
 						isCreate = true;
 					}
 				}
@@ -391,13 +391,13 @@ namespace AutoFillWebForm
 				if (isCreate)
 				{
 					clsApp.LocalInUse = false;
-					clsApp.WriteXmlFile(true, false, null, objXmlDocumentNew, true);
+					clsApp.WriteXmlFile(true, false, null, objXmlDocumentLocal, true);
 				}
 
-				objXmlNewNodeList = null;
+				objXmlLocalNodeList = null;
 				objXmlNodeList = null;
 
-				objXmlDocumentNew = null;
+				objXmlDocumentLocal = null;
 				objXmlDocument = null;
 
 				DataSet objDataSet = new DataSet();

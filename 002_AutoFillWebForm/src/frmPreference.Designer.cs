@@ -45,7 +45,7 @@ namespace AutoFillWebForm
             this.btnClose = new System.Windows.Forms.Button();
             this.lblHeader = new System.Windows.Forms.Label();
             this.lblDeleteInterval = new System.Windows.Forms.Label();
-            this.ddlIntevalDelete = new System.Windows.Forms.ComboBox();
+            this.ddlIntervalDelete = new System.Windows.Forms.ComboBox();
             this.ddlLanguage = new System.Windows.Forms.ComboBox();
             this.lblLanguage = new System.Windows.Forms.Label();
             this.txtSubmitAddress = new System.Windows.Forms.TextBox();
@@ -228,14 +228,14 @@ namespace AutoFillWebForm
             this.lblDeleteInterval.TabIndex = 16;
             this.lblDeleteInterval.Text = "Interval to delete Records:";
             // 
-            // ddlIntevalDelete
+            // ddlIntervalDelete
             // 
-            this.ddlIntevalDelete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.ddlIntevalDelete.FormattingEnabled = true;
-            this.ddlIntevalDelete.Location = new System.Drawing.Point(261, 217);
-            this.ddlIntevalDelete.Name = "ddlIntevalDelete";
-            this.ddlIntevalDelete.Size = new System.Drawing.Size(84, 23);
-            this.ddlIntevalDelete.TabIndex = 7;
+            this.ddlIntervalDelete.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ddlIntervalDelete.FormattingEnabled = true;
+            this.ddlIntervalDelete.Location = new System.Drawing.Point(261, 217);
+            this.ddlIntervalDelete.Name = "ddlIntervalDelete";
+            this.ddlIntervalDelete.Size = new System.Drawing.Size(84, 23);
+            this.ddlIntervalDelete.TabIndex = 7;
             // 
             // ddlLanguage
             // 
@@ -338,7 +338,7 @@ namespace AutoFillWebForm
             this.tabGeneral.Controls.Add(this.lblPassword);
             this.tabGeneral.Controls.Add(this.lblUserName);
             this.tabGeneral.Controls.Add(this.ddlIntervalServer);
-            this.tabGeneral.Controls.Add(this.ddlIntevalDelete);
+            this.tabGeneral.Controls.Add(this.ddlIntervalDelete);
             this.tabGeneral.Controls.Add(this.txtPassword);
             this.tabGeneral.Controls.Add(this.lblPopupInterval);
             this.tabGeneral.Controls.Add(this.txtServerAddress);
@@ -505,7 +505,7 @@ namespace AutoFillWebForm
         private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.Label lblHeader;
         private System.Windows.Forms.Label lblDeleteInterval;
-        private System.Windows.Forms.ComboBox ddlIntevalDelete;
+        private System.Windows.Forms.ComboBox ddlIntervalDelete;
         private System.Windows.Forms.Label lblDays;
         private System.Windows.Forms.Label lblPopupHour;
         private System.Windows.Forms.Label lblServerHour;

@@ -18,7 +18,7 @@ namespace AutoFillWebForm
         private void frmPreference_Load(object sender, EventArgs e)
         {
             clsApp.SetControlLanguage(this.Controls, this);
-            BindIntevalServer();
+            BindIntervalServer();
             BindReminder();
             BindIntervalDelete();
             BindLanguage();
@@ -70,7 +70,7 @@ namespace AutoFillWebForm
             txtSubmitAddress.Text = Convert.ToString(dsPreference.Tables[0].Rows[0]["SubmitAddress"]);
             ddlIntervalServer.SelectedValue= Convert.ToString(dsPreference.Tables[0].Rows[0]["IntervalServer"]);
             ddlReminder.SelectedValue = Convert.ToString(dsPreference.Tables[0].Rows[0]["Reminder"]);
-            ddlIntevalDelete.SelectedValue = Convert.ToString(dsPreference.Tables[0].Rows[0]["IntervalDelete"]);
+            ddlIntervalDelete.SelectedValue = Convert.ToString(dsPreference.Tables[0].Rows[0]["IntervalDelete"]);
             ddlLanguage.SelectedValue = Convert.ToString(dsPreference.Tables[0].Rows[0]["Language"]);
             txtUpdateAddress.Text = Convert.ToString(dsPreference.Tables[0].Rows[0]["UpdateAddress"]);
             ddlUpdateFrequency.SelectedValue = Convert.ToString(dsPreference.Tables[0].Rows[0]["UpdateInterval"]);
@@ -137,7 +137,7 @@ namespace AutoFillWebForm
                         dr["SubmitAddress"] = txtSubmitAddress.Text;
                         dr["IntervalServer"] = ddlIntervalServer.SelectedValue.ToString();
                         dr["Reminder"] = ddlReminder.SelectedValue.ToString();
-                        dr["IntervalDelete"] = ddlIntevalDelete.SelectedValue.ToString();
+                        dr["IntervalDelete"] = ddlIntervalDelete.SelectedValue.ToString();
                         dr["Language"] = ddlLanguage.SelectedValue.ToString();
                         dr["UpdateAddress"] = txtUpdateAddress.Text;
                         dr["UpdateInterval"] = ddlUpdateFrequency.SelectedValue.ToString();
@@ -149,7 +149,7 @@ namespace AutoFillWebForm
                             clsApp.SubmitUrl = txtSubmitAddress.Text;
                             clsApp.IntervalServer = ddlIntervalServer.SelectedValue.ToString();
                             clsApp.Reminder = ddlReminder.SelectedValue.ToString();
-                            clsApp.IntervalDelete = ddlIntevalDelete.SelectedValue.ToString();
+                            clsApp.IntervalDelete = ddlIntervalDelete.SelectedValue.ToString();
                             clsApp.Language = ddlLanguage.SelectedValue.ToString();
                             clsApp.UpdateAddress = txtUpdateAddress.Text;
                             clsApp.UpdateInterval = ddlUpdateFrequency.SelectedValue.ToString();
@@ -172,7 +172,7 @@ namespace AutoFillWebForm
             this.Close();
         }
 
-        private void BindIntevalServer()
+        private void BindIntervalServer()
         {
             DataTable dtInterval = new DataTable();
             dtInterval.Columns.Add("Text");
@@ -228,10 +228,10 @@ namespace AutoFillWebForm
                 dtInterval.Rows.Add(drNew);
             }
 
-            ddlIntevalDelete.Items.Clear();
-            ddlIntevalDelete.DataSource = dtInterval;
-            ddlIntevalDelete.DisplayMember = "Text";
-            ddlIntevalDelete.ValueMember = "Value";
+            ddlIntervalDelete.Items.Clear();
+            ddlIntervalDelete.DataSource = dtInterval;
+            ddlIntervalDelete.DisplayMember = "Text";
+            ddlIntervalDelete.ValueMember = "Value";
         }
 
         private void BindLanguage()
