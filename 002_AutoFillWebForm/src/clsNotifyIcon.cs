@@ -139,21 +139,20 @@ namespace AutoFillWebForm
 					frmPreference objPreferences = new frmPreference();
 					objPreferences.ShowDialog();
 					objPreferences.Dispose();
-					// This path always uses minutes (60 * 1000), while StartTimer multiplies by
-					// IntervalType. After Preferences, the first tick also waits a full period
-					// instead of firing at once.
+					// The timers take the new intervals. After Preferences, the first reminder tick
+					// waits a full period instead of firing at once.
 					if (objTimer != null && clsApp.Reminder == "-1")
 					{
 						objTimer.Change(-1, -1);
 					}
 					else if (objTimer != null)
 					{
-						objTimer.Change((long)(Convert.ToDouble(clsApp.Reminder) * 60 * 1000), (long)(Convert.ToDouble(clsApp.Reminder) * 60 * 1000));
+						objTimer.Change((long)(Convert.ToDouble(clsApp.Reminder) * clsApp.IntervalType * 1000), (long)(Convert.ToDouble(clsApp.Reminder) * clsApp.IntervalType * 1000));
 					}
 
 					if (objTimerDownload != null)
 					{
-						objTimerDownload.Change((long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000), (long)(Convert.ToDouble(clsApp.IntervalServer) * 60 * 1000));
+						objTimerDownload.Change((long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000), (long)(Convert.ToDouble(clsApp.IntervalServer) * clsApp.IntervalType * 1000));
 					}
 
 					// An open popup is recreated after a language change so that it redraws in the
