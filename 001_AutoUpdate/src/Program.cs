@@ -9,7 +9,7 @@ namespace AutoUpdate
             frmUpdate frmUp = new frmUpdate();
             if (args.Length > 0)
             {
-                if (args[0].ToString() == "disp")
+                if (args[0] == "disp")
                 {
                     frmUp.DispMsg = true;
                 }

@@ -121,7 +121,7 @@ namespace AutoUpdate
                             //Installationsdateiname aus Txt Datei
                             string serverFile = strServerVersion.Substring(strServerVersion.IndexOf("|") + 1);
                             serverFile = serverFile.Trim();
-                            Version serverVer = new Version(serverVersion.ToString());
+                            Version serverVer = new Version(serverVersion);
                             if (version < serverVer)
                             {
                                 DialogResult dlgRes = MessageBox.Show(findValue("frmUpdate_New"),

@@ -428,8 +428,7 @@ namespace AutoFillWebForm
                 xmlDoc.Save(UserSettingFolder + "\\" + ServerSchema);
                 xmlDoc = null;
             }
-            string strDsSchemaFile = "";
-            strDsSchemaFile = Path.Combine(UserSettingFolder, ServerSchema);
+            string strDsSchemaFile = Path.Combine(UserSettingFolder, ServerSchema);
             DataSet ds = new DataSet();
             // The returned DataSet holds only the schema. The caller reads the data into it.
             ds.ReadXmlSchema(strDsSchemaFile);
@@ -503,8 +502,7 @@ namespace AutoFillWebForm
                 xmlDoc = null;
             }
 
-            string strDsSchemaFile = "";
-            strDsSchemaFile = Path.Combine(UserSettingFolder, LocalSchema);
+            string strDsSchemaFile = Path.Combine(UserSettingFolder, LocalSchema);
             DataSet ds = new DataSet();
             ds.ReadXmlSchema(strDsSchemaFile);
             return ds;
@@ -555,7 +553,7 @@ namespace AutoFillWebForm
                         }
                         // A clone is returned so the caller never holds the instance that was
                         // loaded from disk.
-                        objRetVal = (XmlDocument)tempXmlDoc.Clone();
+                        objRetVal = tempXmlDoc.Clone();
                         tempXmlDoc = null;
                     }
                     else
@@ -577,7 +575,6 @@ namespace AutoFillWebForm
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
                             tempDs.ReadXml(strFile);
@@ -590,7 +587,7 @@ namespace AutoFillWebForm
                             tempXmlDoc = new XmlDocument();
                             try { tempXmlDoc.Load(strFile); }
                             finally { if (Local) LocalInUse = false; }
-                            objRetVal = (XmlDocument)tempXmlDoc.Clone();
+                            objRetVal = tempXmlDoc.Clone();
                             tempXmlDoc = null;
                         }
                     }
@@ -605,7 +602,6 @@ namespace AutoFillWebForm
 
             if (FileAsDataset)
             {
-                tempDs = new DataSet();
                 try
                 {
                     if (Local)
@@ -640,7 +636,6 @@ namespace AutoFillWebForm
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
                             tempDs.ReadXml(strFile);
@@ -700,7 +695,7 @@ namespace AutoFillWebForm
                         if (Local) { do { } while (LocalInUse); LocalInUse = true; }
                         try { tempXmlDoc.Load(strFile); }
                         finally { if (Local) LocalInUse = false; }
-                        objRetVal = (XmlDocument)tempXmlDoc.Clone();
+                        objRetVal = tempXmlDoc.Clone();
                         tempXmlDoc = null;
                     }
                     else
@@ -718,7 +713,6 @@ namespace AutoFillWebForm
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
                             tempDs.ReadXml(strFile);
@@ -728,7 +722,7 @@ namespace AutoFillWebForm
                             tempXmlDoc = new XmlDocument();
                             try { tempXmlDoc.Load(strFile); }
                             finally { if (Local) LocalInUse = false; }
-                            objRetVal = (XmlDocument)tempXmlDoc.Clone();
+                            objRetVal = tempXmlDoc.Clone();
                             tempXmlDoc = null;
                         }
                     }
@@ -743,7 +737,6 @@ namespace AutoFillWebForm
 
             if (FileAsDataset)
             {
-                tempDs = new DataSet();
                 try
                 {
                     if (Local)
@@ -773,7 +766,6 @@ namespace AutoFillWebForm
                             NewDataSetElement = null;
                             xmlDeclaration = null;
                             tempXmlDoc = null;
-                            tempDs = new DataSet();
                             if (Local) { tempDs = ReadLocalSchema(); }
                             else tempDs = ReadServerSchema();
                             tempDs.ReadXml(strFile);
@@ -804,7 +796,6 @@ namespace AutoFillWebForm
         {
             string strFile = "";
             DataRow[] dr;
-            DataRow dr1;
             if (Local)
             {
                 strFile = Path.Combine(UserSettingFolder, LocalFile);
@@ -886,7 +877,6 @@ namespace AutoFillWebForm
                     // An XmlDocument is saved first, then read back through the matching schema
                     // and rewritten by the DataSet. The file on disk therefore always ends in the
                     // DataSet layout, not the raw document.
-                    ds = new DataSet();
                     if (Local) { do { } while (LocalInUse); LocalInUse = true; }
                     try { xmlDoc.Save(strFile); }
                     finally { if (Local) LocalInUse = false; }
@@ -917,7 +907,6 @@ namespace AutoFillWebForm
         {
             string strFile = "";
             DataRow[] dr;
-            DataRow dr1;
             if (Local)
             {
                 strFile = Path.Combine(UserSettingFolder, DeletedLocalFile);
@@ -1402,7 +1391,7 @@ namespace AutoFillWebForm
         {
             // Username and Password come from the arguments, not from the preference file. All
             // other settings are taken from the file's first row.
-            DataSet ds = new DataSet(); ds = ReadPreferenceFile();
+            DataSet ds = ReadPreferenceFile();
             Username = username; Password = password;
 
             if (ds.Tables.Count != 0)

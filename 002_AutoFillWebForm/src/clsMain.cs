@@ -31,9 +31,8 @@ namespace AutoFillWebForm
 
             objNotifyIcon.Show();
             
-            DataSet DST = new DataSet();
+            DataSet DST = clsApp.ReadPreferenceFile();
             string strResult = string.Empty;
-            DST = clsApp.ReadPreferenceFile();
              // An empty preference file (no table or no row) skips the migration entirely.
              if (DST.Tables.Count > 0)
              {

@@ -1439,7 +1439,6 @@ namespace AutoFillWebForm
                 chkHidePopUp.Checked = clsApp.HidePopUp;
                 if (ds == null)
                 {
-                    ds = new DataSet();
                     ds = (DataSet)clsApp.ReadXmlFile(false, true, true);//read xml
                     // No tables means no data. ds stays null, and the grid keeps any earlier data
                     // source.
@@ -1489,9 +1488,7 @@ namespace AutoFillWebForm
                 }
                 if (gridPortal == null)
                 {
-                    gridPortal = new DataTable();
                     gridPortal = ds.Tables["portal"].Copy();
-                    dsDeletedPortal = new DataSet();
                     dsDeletedPortal = (DataSet)clsApp.ReadDeletedXmlFile(false, true, true);
                     // Only rows with messageid > 0 are checked against the deleted list, so rows
                     // with other ids always stay in the grid. A row is dropped when both messageid
@@ -1535,7 +1532,6 @@ namespace AutoFillWebForm
                 }
                 if (dv == null)
                 {
-                    dv = new DataView();
                     // The grid binds to the table's DefaultView, so any sort or filter set on dv
                     // applies to the table as a whole.
                     dv = gridPortal.DefaultView;
@@ -1561,7 +1557,7 @@ namespace AutoFillWebForm
                 {
                     lblEmptyMsg.Text = clsApp.findValue("lblEmptyMessage");
                     // Centers the label over the grid. Example: 465/2 − 55/2 = 232 − 27 = 205.
-                    lblEmptyMsg.Left = Convert.ToInt32((dataGridInfo.Width / 2) - (lblEmptyMsg.Width / 2));
+                    lblEmptyMsg.Left = (dataGridInfo.Width / 2) - (lblEmptyMsg.Width / 2);
                     lblEmptyMsg.Visible = true;
                 }
                 clsMemoryManagement.FlushMemory();

@@ -124,8 +124,7 @@ namespace AutoFillWebForm
 							clsApp.LogError(ex);
 						}
 
-						DataSet objDataSet = new DataSet();
-						objDataSet = (DataSet)clsApp.ReadXmlFile(false, true, true);
+						DataSet objDataSet = (DataSet)clsApp.ReadXmlFile(false, true, true);
 						bool isPopupWrite = false;
 						if (objDataSet.Tables.Count > 0)
 						{
@@ -190,8 +189,7 @@ namespace AutoFillWebForm
 			{
 				if (clsApp.IsSignIn)
 				{
-					DataSet objDataSet = new DataSet();
-					objDataSet = (DataSet)clsApp.ReadXmlFile(false, true, true);
+					DataSet objDataSet = (DataSet)clsApp.ReadXmlFile(false, true, true);
 					bool isPopupWrite = false;
 					if (objDataSet.Tables.Count > 0)
 					{
@@ -311,7 +309,7 @@ namespace AutoFillWebForm
 			}
 
 			objXmlDocument = (XmlDocument)clsApp.ReadXmlFile(true, false, false);
-			XmlDocument objXmlDocumentLocal = new XmlDocument();
+			XmlDocument objXmlDocumentLocal;
 			try
 			{
 				// If the merged file cannot be read, it is replaced by the freshly downloaded copy
@@ -359,7 +357,7 @@ namespace AutoFillWebForm
 						XmlNode objXMLLocalMessage = objXMLLocalNode.SelectSingleNode("messageid");
 						// Entries are matched on portalid together with messageid, so the same
 						// message id under two portals counts as two entries.
-						if (objXMLNode.Attributes["portalid"].Value.ToString() == objXMLLocalNode.Attributes["portalid"].Value.ToString() && objXMLMessage.InnerText.ToString() == objXMLLocalMessage.InnerText.ToString())
+						if (objXMLNode.Attributes["portalid"].Value == objXMLLocalNode.Attributes["portalid"].Value && objXMLMessage.InnerText == objXMLLocalMessage.InnerText)
 						{
 							isNew = false;
 							break;
@@ -400,8 +398,7 @@ namespace AutoFillWebForm
 				objXmlDocumentLocal = null;
 				objXmlDocument = null;
 
-				DataSet objDataSet = new DataSet();
-				objDataSet = (DataSet)clsApp.ReadXmlFile(false, true, true);
+				DataSet objDataSet = (DataSet)clsApp.ReadXmlFile(false, true, true);
 				if (objDataSet.Tables.Count > 0)
 				{
 					// Tracking columns are added on first use, so older files without them still

@@ -39,9 +39,8 @@ namespace AutoFillWebForm
        {
            if (chkDelWarning.Checked)
            {
-               DataSet objDS = new DataSet();
+               DataSet objDS = clsApp.ReadPreferenceFile();
                DataRow objDR = null;
-               objDS = clsApp.ReadPreferenceFile();
                
                // Older preference files may lack this column.
                if (!objDS.Tables[0].Columns.Contains("HideDeletePopup"))

@@ -19,7 +19,7 @@ namespace AutoFillWebForm
         /// </summary>
         private void btnSignin_Click(object sender, EventArgs e)
         {
-            if (txtUserName.Text.Trim().ToString() == "")
+            if (txtUserName.Text.Trim() == "")
             {
                 clsApp.ShowErrorMessage(clsApp.findValue("frmLogin_UserName"));
                 txtUserName.Focus();

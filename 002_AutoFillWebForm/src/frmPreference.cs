@@ -23,8 +23,7 @@ namespace AutoFillWebForm
             BindIntervalDelete();
             BindLanguage();
             BindUpdateInterval();
-            DataSet dsPreference = new DataSet();
-            dsPreference = clsApp.ReadPreferenceFile();
+            DataSet dsPreference = clsApp.ReadPreferenceFile();
             DataRow dr;
             if (dsPreference.Tables.Count == 0)
             {
@@ -87,7 +86,7 @@ namespace AutoFillWebForm
         {
             if (chkAutoLogin.Checked)
             {
-                if (txtUserName.Text.Trim().ToString() == "")
+                if (txtUserName.Text.Trim() == "")
                 {
                     clsApp.ShowErrorMessage(clsApp.findValue("frmPreference_UserName"));
                     txtUserName.Focus();
@@ -101,30 +100,29 @@ namespace AutoFillWebForm
                 }
             }
 
-            if (txtServerAddress.Text.Trim().ToString() == "")
+            if (txtServerAddress.Text.Trim() == "")
             {
                 clsApp.ShowErrorMessage(clsApp.findValue("frmPreference_Collectddress"));
                 txtServerAddress.Focus();
             }
             else
             {
-                if (txtSubmitAddress.Text.Trim().ToString() == "")
+                if (txtSubmitAddress.Text.Trim() == "")
                 {
                     clsApp.ShowErrorMessage(clsApp.findValue("frmPreference_SubmitAddress"));
                     txtSubmitAddress.Focus();
                 }
                 else
                 {
-                    if (txtUpdateAddress.Text.Trim().ToString() == "")
+                    if (txtUpdateAddress.Text.Trim() == "")
                     {
                         clsApp.ShowErrorMessage(clsApp.findValue("frmPreference_UpdateAddress"));
                         txtUpdateAddress.Focus();
                     }
                     else
                     { 
-                        DataSet dsPreference = new DataSet();
+                        DataSet dsPreference = clsApp.ReadPreferenceFile();
                         DataRow dr = null;
-                        dsPreference = clsApp.ReadPreferenceFile();
                         if (!dsPreference.Tables[0].Columns.Contains("HideDeletePopup"))
                         {
                             dsPreference.Tables[0].Columns.Add("HideDeletePopup");
