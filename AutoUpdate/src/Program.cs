@@ -14,10 +14,10 @@ namespace AutoUpdate
                     frmUp.DispMsg = true;
                 }
                 else
-                { frmUp.DispMsg = false; };
+                { frmUp.DispMsg = false; }
             }
             else
-                { frmUp.DispMsg = false; };
+                { frmUp.DispMsg = false; }
 
             frmUp.ShowDialog();
             frmUp.Dispose();          

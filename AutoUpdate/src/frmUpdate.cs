@@ -78,7 +78,7 @@ namespace AutoUpdate
             {
                 String pfad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
-                if (!pfad.EndsWith("\\")) pfad += "\\"; ;
+                if (!pfad.EndsWith("\\")) pfad += "\\";
 
 
                 pfad += "WellaBex";
@@ -254,7 +254,7 @@ namespace AutoUpdate
         {
             /*Sprachdatei einlesen*/
             String pfad = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            if (!pfad.EndsWith("\\")) pfad += "\\"; ;
+            if (!pfad.EndsWith("\\")) pfad += "\\";
 
 
             pfad += "WellaBex";
